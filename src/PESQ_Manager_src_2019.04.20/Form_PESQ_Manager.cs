@@ -51,7 +51,9 @@ namespace PESQ_Manager
             }
 
             dataGridView1.AllowDrop = true;
+            dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;//Mono sizes cells of columns not yet added
             dataGridView1.ColumnCount = 4;
+            dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             dataGridView1.ColumnHeadersVisible = true;
             dataGridView1.AllowUserToAddRows = true;
             dataGridView1.AllowUserToDeleteRows = true;
@@ -74,11 +76,11 @@ namespace PESQ_Manager
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
             }
 
-            string defReferenceFileFullPath = Application.StartupPath + @"\PESQ_Utils\example_Reference.wav";
-            string defTargetFileFullPath = Application.StartupPath + @"\PESQ_Utils\example_target.wav";
-            string defReportDirectoryFullPath = Application.StartupPath + @"\PESQ_Measurement_Report";//we will attach yyyy-MM-dd
+            string defReferenceFileFullPath = Path.Combine(Application.StartupPath, "PESQ_Utils", "example_Reference.wav");
+            string defTargetFileFullPath = Path.Combine(Application.StartupPath, "PESQ_Utils", "example_target.wav");
+            string defReportDirectoryFullPath = Path.Combine(Application.StartupPath, "PESQ_Measurement_Report");//we will attach yyyy-MM-dd
             string date = DateTime.Now.ToString("yyyy-MM-dd");
-            string defReportFileFullPath = defReportDirectoryFullPath + @"\PESQ-Report-" + date + ".txt";
+            string defReportFileFullPath = Path.Combine(defReportDirectoryFullPath, "PESQ-Report-" + date + ".txt");
             DirectoryInfo reportDirectoryInfo = new DirectoryInfo(defReportDirectoryFullPath);
             FileInfo reportFileFullPath = new FileInfo(defReportFileFullPath);
 
@@ -352,7 +354,7 @@ namespace PESQ_Manager
             int cnt = mGlobalSession.Count;
             //PESQ --- Start ---
             ProcessStartInfo p = new ProcessStartInfo();
-            p.FileName = Application.StartupPath + @"\PESQ_Utils\" + @"PESQ_Runtime.exe";
+            p.FileName = Path.Combine(Application.StartupPath, "PESQ_Utils", "PESQ_Runtime.exe");
             p.CreateNoWindow = true;
             p.RedirectStandardOutput = true;
             p.UseShellExecute = false;
@@ -396,7 +398,7 @@ namespace PESQ_Manager
 
         private void btnLoad_Click(object sender, EventArgs e)
         {
-            string initialDirectory = Application.StartupPath + @"\PESQ_Multi_Session";
+            string initialDirectory = Path.Combine(Application.StartupPath, "PESQ_Multi_Session");
             OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.InitialDirectory = initialDirectory;
             fileDialog.Title = "PESQ Manager Session file load";
@@ -486,7 +488,7 @@ namespace PESQ_Manager
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            string initialDirectory = Application.StartupPath + @"\PESQ_Multi_Session";
+            string initialDirectory = Path.Combine(Application.StartupPath, "PESQ_Multi_Session");
             SaveFileDialog fileDialog = new SaveFileDialog();
             fileDialog.InitialDirectory = initialDirectory;
             fileDialog.Title = "PESQ Manager Session file save";
@@ -671,7 +673,7 @@ namespace PESQ_Manager
 
         private void EditReport()
         {
-            string initialDirectory = Application.StartupPath + @"\PESQ_Measurement_Report";
+            string initialDirectory = Path.Combine(Application.StartupPath, "PESQ_Measurement_Report");
             SaveFileDialog fileDialog = new SaveFileDialog();
             fileDialog.InitialDirectory = initialDirectory;
             fileDialog.Title = "PESQ_Manager Changing the PESQ report file path(Select exist file to overwrite or Make new one and select)";
@@ -781,6 +783,11 @@ namespace PESQ_Manager
         }
         private void DataGridView1_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
+            if (dataGridView1.IsCurrentCellInEditMode && dataGridView1.Rows[e.RowIndex].IsNewRow)//Mono adds the typed new row after this event
+            {
+                BeginInvoke(new Action(() => DataGridView1_CellValueChanged(sender, e)));
+                return;
+            }
             bool NewRowAdded = false;
             int rowIndex = e.RowIndex;
             int columnIndex = e.ColumnIndex;
@@ -857,7 +864,7 @@ namespace PESQ_Manager
             //default exist                  1    0
             //clicked new row Create         2    0 ---we had better to ingore this...code makes ghost.
             //So We customize
-            if( e.RowCount == 2 && e.RowIndex == 0 && dataGridView1.Rows.Count == 0)
+            if( e.RowCount == 2 && e.RowIndex == 0 && dataGridView1.Rows.Count == 0 || e.RowIndex >= mGlobalSession.Count)
             {
                 return;
             }
