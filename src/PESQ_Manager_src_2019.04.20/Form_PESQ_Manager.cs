@@ -188,7 +188,7 @@ namespace PESQ_Manager
             mIsThreadStop = true;
             if (byUser)
             {
-                Process[] processlist = Process.GetProcessesByName("PESQ_Manager");
+                Process[] processlist = Process.GetProcessesByName("mono-sgen").Where(p => File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("PESQ_Manager.exe")).Concat(Process.GetProcessesByName("PESQ_Manager")).ToArray();//Mono names the other instances mono-sgen
                 foreach (Process theprocess in processlist)
                 {
                     theprocess.Kill();
