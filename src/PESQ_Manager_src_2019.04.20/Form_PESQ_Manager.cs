@@ -51,7 +51,7 @@ namespace PESQ_Manager
             }
 
             dataGridView1.AllowDrop = true;
-            dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;//Mono sizes cells of columns not yet added
+            dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;//Mono: AllCells sizing fails while ColumnCount adds the columns
             dataGridView1.ColumnCount = 4;
             dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             dataGridView1.ColumnHeadersVisible = true;
