@@ -11,13 +11,20 @@ namespace PESQ_Manager.Tests
     {
         Label State { get { return Find<Label>("label_Progress"); } }
 
-        [Fact]
-        public void StartMeasuresEveryRowIntoTheReport()
+        // An empty report in the first row, then Add Row, which takes it over.
+        string EmptyReportForTwoRows()
         {
             string report = Path.Combine(Temp, "report.txt");
             File.Create(report).Close();
             Grid[3, 0].Value = report;
             Find<Button>("btnAddRow").PerformClick();
+            return report;
+        }
+
+        [Fact]
+        public void StartMeasuresEveryRowIntoTheReport()
+        {
+            string report = EmptyReportForTwoRows();
             Grid[1, 1].Value = Target;
             Grid[2, 1].Value = Target;
 
@@ -40,10 +47,7 @@ namespace PESQ_Manager.Tests
         [Fact]
         public void StartRefusesRowsThatAreNotValid()
         {
-            string report = Path.Combine(Temp, "report.txt");
-            File.Create(report).Close();
-            Grid[3, 0].Value = report;
-            Find<Button>("btnAddRow").PerformClick();
+            string report = EmptyReportForTwoRows();
 
             var shown = Answer(Close);
             Find<Button>("btnStart").PerformClick();
