@@ -205,7 +205,14 @@ namespace PESQ_Manager
                 {
                     label_Progress.Text = string.Format("State : Finished all PESQ measurements");
                 }
-                setControls(true);
+                if (InvokeRequired)
+                {
+                    BeginInvoke(new Action(() => setControls(true)));//the grid and its handlers belong to the UI thread
+                }
+                else
+                {
+                    setControls(true);
+                }
             }
         }
 
@@ -534,7 +541,7 @@ namespace PESQ_Manager
             {
                 //Access the pointed table values according to mouse clicked point.
                 DataGridView.HitTestInfo hitTest = dataGridView1.HitTest(tablePoint.X, tablePoint.Y);
-                if (hitTest.ColumnIndex == 0) return;
+                if (hitTest.ColumnIndex == 0 || hitTest.RowIndex < 0) return;
                 string[] pathes = (string[])e.Data.GetData(System.Windows.Forms.DataFormats.FileDrop);
                 foreach (string path in pathes)
                 {
@@ -602,7 +609,7 @@ namespace PESQ_Manager
                     {
                         //Prepare the string
                         string source = mGlobalSession[i][FILE_INDEX_REFERENCE];
-                        if (!source.Contains(this.SourceString))//running directory changed.
+                        if (string.IsNullOrEmpty(this.SourceString) || !source.Contains(this.SourceString))//running directory changed, or the first row held no directory.
                         {
                             return;
                         }
@@ -646,7 +653,7 @@ namespace PESQ_Manager
                     {
                         //Prepare the string
                         string source = mGlobalSession[i][FILE_INDEX_TARGET];
-                        if (!source.Contains(this.SourceString))//running directory changed.
+                        if (string.IsNullOrEmpty(this.SourceString) || !source.Contains(this.SourceString))//running directory changed, or the first row held no directory.
                         {
                             return;
                         }
@@ -761,7 +768,7 @@ namespace PESQ_Manager
             FileInfo fileInfo = new FileInfo(path);
             if (fileInfo.Exists)
             {
-                if (Path.GetExtension(path).Equals(".wav"))
+                if (Path.GetExtension(path).Equals(".wav", StringComparison.OrdinalIgnoreCase))
                 {
                     retVal = true;
                 }
@@ -774,7 +781,7 @@ namespace PESQ_Manager
             FileInfo fileInfo = new FileInfo(path);
             if (fileInfo.Exists)
             {
-                if (Path.GetExtension(path).Equals(".txt"))
+                if (Path.GetExtension(path).Equals(".txt", StringComparison.OrdinalIgnoreCase))
                 {
                     retVal = true;
                 }
@@ -788,10 +795,15 @@ namespace PESQ_Manager
                 BeginInvoke(new Action(() => DataGridView1_CellValueChanged(sender, e)));
                 return;
             }
+            if (Convert.ToString(dataGridView1[e.ColumnIndex, e.RowIndex].Value).Length == 0)//a cleared cell holds DBNull or ""
+            {
+                dataGridView1[e.ColumnIndex, e.RowIndex].Value = "null";//no file, as Add Row leaves it
+                return;
+            }
             bool NewRowAdded = false;
             int rowIndex = e.RowIndex;
             int columnIndex = e.ColumnIndex;
-            string report = (string)dataGridView1[3, 0].Value;//the report file path is fixed by the value of 1st row 3rd column.             
+            string report = (string)dataGridView1[3, 0].Value ?? "null";//the report file path is fixed by the value of 1st row 3rd column.             
             string order = (string)dataGridView1[0, rowIndex].Value;
             string target = (string)dataGridView1[columnIndex, rowIndex].Value;
             if (IsContainHangul(target))
@@ -923,7 +935,7 @@ namespace PESQ_Manager
 
         private void btnAddRow_Click(object sender, EventArgs e)
         {
-            string report = (string)dataGridView1[3, 0].Value;//the report file path is fixed by the value of 1st row 3rd column.             
+            string report = (string)dataGridView1[3, 0].Value ?? "null";//the report file path is fixed by the value of 1st row 3rd column.             
             mGlobalSession.Add(new List<string>());
             int cnt = mGlobalSession.Count;
             mGlobalSession[cnt - 1].Add("null");

@@ -69,6 +69,19 @@ namespace PESQ_Manager.Tests
             Grid[2, 0].Value = "/tmp/음성.wav";
             Assert.Equal(new[] { Refusal }, shown);
             Assert.Equal(Refusal, Grid[2, 0].Value);
+
+            string upper = Path.Combine(Temp, "TARGET.WAV");
+            File.Copy(Target, upper);
+            Grid[1, 1].Value = upper;
+            Assert.Equal(Color.GreenYellow, Grid[1, 1].Style.BackColor);
+
+            Grid.CurrentCell = Grid[3, 0];// the first report cleared, then a row added
+            Grid.BeginEdit(true);
+            Grid.EditingControl.Text = "";
+            Grid.EndEdit();
+            Find<Button>("btnAddRow").PerformClick();
+            Assert.Equal(new[] { "null", "null", "null" }, new[] { (string)Grid[3, 0].Value, Session[0][2], Session.Last()[2] });
+            Assert.Equal(Color.Orange, Grid[3, 0].Style.BackColor);
         }
 
         [Fact]
@@ -82,6 +95,14 @@ namespace PESQ_Manager.Tests
             Raise(Grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Delete));
             Assert.Equal(new[] { "1", "2" }, Column(0));
             Assert.Equal(new[] { Reference, "null" }, Session.Select(s => s[0]));
+
+            for (int i = 0; i < 2; i++)// no first row left to give its report
+            {
+                Grid.Rows[0].Selected = true;
+                Raise(Grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Delete));
+            }
+            Find<Button>("btnAddRow").PerformClick();
+            Assert.Equal(new[] { "null", "null", "null" }, Session.Single());
         }
 
         [Fact]
@@ -130,6 +151,7 @@ namespace PESQ_Manager.Tests
             Drop(1, 1, DefaultReport);
             Drop(1, 1, "/tmp/음성.wav");
             Drop(0, 1, Target);
+            Drop(1, -1, Target);// a header
             Assert.Equal(new[] { "Sorry, We are only allow wav file", Refusal }, shown);
             Assert.Equal(new[] { "null", Target, DefaultReport }, Session[1]);
             Assert.Equal("2", Grid[0, 1].Value);
@@ -172,6 +194,15 @@ namespace PESQ_Manager.Tests
             });
             DoubleClickHeader(2);
             Assert.Equal(new[] { Target, "null" }, Session.Select(s => s[1]));
+
+            Grid[1, 0].Value = "";// a first row with no directory to replace
+            Answer(dialog =>
+            {
+                dialog.Controls.Find("txtChangeString", true).Single().Text = Temp;
+                ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+            });
+            DoubleClickHeader(1);
+            Assert.Equal(new[] { "null", Path.Combine(moved, "second.wav") }, Session.Select(s => s[0]));
         }
 
         [Fact]

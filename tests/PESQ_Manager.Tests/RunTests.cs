@@ -28,6 +28,8 @@ namespace PESQ_Manager.Tests
             Grid[1, 1].Value = Target;
             Grid[2, 1].Value = Target;
 
+            int changedOn = 0;
+            Grid.AllowUserToDeleteRowsChanged += (s, e) => changedOn = Thread.CurrentThread.ManagedThreadId;
             Find<Button>("btnStart").PerformClick();
             Assert.False(Find<Button>("btnLoad").Enabled);
             for (DateTime end = DateTime.Now.AddSeconds(60); State.Text != "State : Finished all PESQ measurements" && DateTime.Now < end; Thread.Sleep(20))
@@ -38,6 +40,7 @@ namespace PESQ_Manager.Tests
             Assert.Equal("State : Finished all PESQ measurements", State.Text);
             Assert.Equal(2, Find<ProgressBar>("progressBar1").Value);
             Assert.True(Find<Button>("btnStart").Enabled && Find<Button>("btnLoad").Enabled && Find<Button>("btnSave").Enabled);
+            Assert.Equal(Thread.CurrentThread.ManagedThreadId, changedOn);// the grid is given back on the UI thread
             string[] lines = File.ReadAllLines(report);
             Assert.Equal(2, lines.Length);
             Assert.StartsWith(Reference + "\t" + Target + "\t", lines[0]);
