@@ -21,7 +21,7 @@ namespace PESQ_Manager
         {
             Form_PESQ_Manager owner = (Form_PESQ_Manager)this.Owner;
             owner.SourceString = SendValue;
-            owner.TatgetString = txtChangeString.Text;
+            owner.TargetString = txtChangeString.Text;
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

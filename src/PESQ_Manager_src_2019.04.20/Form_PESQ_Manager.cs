@@ -21,7 +21,7 @@ namespace PESQ_Manager
         private bool mIsThreadStop;
 
         public string SourceString { get; set; }
-        public string TatgetString { get; set; }
+        public string TargetString { get; set; }
 
         //[0]Order , [1]Reference File Path, [2]Target File Path, [3]PESQ - report file path
         //MultiSession [Order][0] = [1][:]
@@ -614,7 +614,7 @@ namespace PESQ_Manager
                             return;
                         }
 
-                        string target = source.Replace(this.SourceString, this.TatgetString);
+                        string target = source.Replace(this.SourceString, this.TargetString);
 
                         mGlobalSession[i][FILE_INDEX_REFERENCE] = target;
                         dataGridView1[FILE_INDEX_REFERENCE + 1, i].Value = target;
@@ -658,7 +658,7 @@ namespace PESQ_Manager
                             return;
                         }
 
-                        string target = source.Replace(this.SourceString, this.TatgetString);
+                        string target = source.Replace(this.SourceString, this.TargetString);
 
                         mGlobalSession[i][FILE_INDEX_TARGET] = target;
                         dataGridView1[FILE_INDEX_TARGET + 1, i].Value = target;
