@@ -367,7 +367,7 @@ namespace PESQ_Manager
             p.UseShellExecute = false;
             for (int sequenceIndex = 0; sequenceIndex < cnt; sequenceIndex++)
             {
-                p.Arguments = "+16000 +wb \"" + mGlobalSession[sequenceIndex][0] + "\"  \"" + mGlobalSession[sequenceIndex][1] + "\"  \"" + mGlobalSession[sequenceIndex][2] + "\"";
+                p.Arguments = "+16000 +wb \"" + mGlobalSession[sequenceIndex][FILE_INDEX_REFERENCE] + "\"  \"" + mGlobalSession[sequenceIndex][FILE_INDEX_TARGET] + "\"  \"" + mGlobalSession[sequenceIndex][FILE_INDEX_REPORT] + "\"";
                 Process process = Process.Start(p);
                 string output = process.StandardOutput.ReadToEnd();
                 //User part can break loop.
@@ -803,7 +803,7 @@ namespace PESQ_Manager
             bool NewRowAdded = false;
             int rowIndex = e.RowIndex;
             int columnIndex = e.ColumnIndex;
-            string report = (string)dataGridView1[3, 0].Value ?? "null";//the report file path is fixed by the value of 1st row 3rd column.             
+            string report = (string)dataGridView1[FILE_INDEX_REPORT + 1, 0].Value ?? "null";//the report file path is fixed by the value of 1st row 3rd column.             
             string order = (string)dataGridView1[0, rowIndex].Value;
             string target = (string)dataGridView1[columnIndex, rowIndex].Value;
             if (IsContainHangul(target))
@@ -865,7 +865,7 @@ namespace PESQ_Manager
 
                     dataGridView1.Rows[rowIndex].Cells[i].Value = "null";
                 }
-                dataGridView1.Rows[rowIndex].Cells[3].Value = report;
+                dataGridView1.Rows[rowIndex].Cells[FILE_INDEX_REPORT + 1].Value = report;
             }
             AutoSizeUpdateRow(e.RowIndex);
         }
@@ -935,7 +935,7 @@ namespace PESQ_Manager
 
         private void btnAddRow_Click(object sender, EventArgs e)
         {
-            string report = (string)dataGridView1[3, 0].Value ?? "null";//the report file path is fixed by the value of 1st row 3rd column.             
+            string report = (string)dataGridView1[FILE_INDEX_REPORT + 1, 0].Value ?? "null";//the report file path is fixed by the value of 1st row 3rd column.             
             mGlobalSession.Add(new List<string>());
             int cnt = mGlobalSession.Count;
             mGlobalSession[cnt - 1].Add("null");
