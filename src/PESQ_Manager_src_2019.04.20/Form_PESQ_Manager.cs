@@ -805,8 +805,8 @@ namespace PESQ_Manager
             int columnIndex = e.ColumnIndex;
             string report = (string)dataGridView1[FILE_INDEX_REPORT + 1, 0].Value ?? "null";//the report file path is fixed by the value of 1st row 3rd column.             
             string order = (string)dataGridView1[0, rowIndex].Value;
-            string target = (string)dataGridView1[columnIndex, rowIndex].Value;
-            if (IsContainHangul(target))
+            string path = (string)dataGridView1[columnIndex, rowIndex].Value;
+            if (IsContainHangul(path))
             {
                 MessageBox.Show("Sorry, We are not allow Hangul contains directory or file");
                 dataGridView1[columnIndex, rowIndex].Value = "Sorry, We are not allow Hangul contains directory or file";
@@ -829,12 +829,12 @@ namespace PESQ_Manager
             }
             if (columnIndex > 0)// except the order column.
             {
-                mGlobalSession[rowIndex][columnIndex - 1] = target;
+                mGlobalSession[rowIndex][columnIndex - 1] = path;
             }
             //Changing the cell color.
             if (columnIndex == (FILE_INDEX_REFERENCE + 1) || columnIndex == (FILE_INDEX_TARGET + 1))
             {
-                if (ExistFile(target) && IsThisWavFile(target))
+                if (ExistFile(path) && IsThisWavFile(path))
                 {
                     dataGridView1.Rows[rowIndex].Cells[columnIndex].Style.BackColor = Color.GreenYellow;
                 }
@@ -845,7 +845,7 @@ namespace PESQ_Manager
             }
             else if (columnIndex == (FILE_INDEX_REPORT + 1))
             {
-                if (ExistFile(target) && IsThisTxtFile(target))
+                if (ExistFile(path) && IsThisTxtFile(path))
                 {
                     dataGridView1.Rows[rowIndex].Cells[columnIndex].Style.BackColor = Color.GreenYellow;
                 }
