@@ -416,8 +416,7 @@ namespace PESQ_Manager
                 if (result.Equals(DialogResult.OK))
                 {
                     var fileFullName = fileDialog.FileName;// It returns with name extension
-                    StreamReader sr;
-                    sr = new StreamReader(fileFullName);
+                    StreamReader sr = new StreamReader(fileFullName);
                     string Line = "";
                     //Clear the data
                     dataGridView1.Rows.Clear();
@@ -439,8 +438,7 @@ namespace PESQ_Manager
                             {
                                 continue;
                             }
-                            string[] Splits;
-                            Splits = Line.Split(',');
+                            string[] Splits = Line.Split(',');
                             if (Splits.Length == 3)
                             {
                                 mGlobalSession.Add(new List<string>());
@@ -489,7 +487,7 @@ namespace PESQ_Manager
             }
             catch (Exception se)
             {
-                MessageBox.Show("File Open Error : " + se.Message.ToString());
+                MessageBox.Show("File Open Error : " + se.Message);
             }
         }
 
@@ -508,8 +506,7 @@ namespace PESQ_Manager
                 {
                     string fileFullName = fileDialog.FileName;
                     txtSessionName.Text = fileFullName;
-                    StreamWriter SW;
-                    SW = File.CreateText(fileFullName);
+                    StreamWriter SW = File.CreateText(fileFullName);
                     //Write remark first
                     SW.WriteLine(" [ Reference file list ] , [ Target file list ] , [ PESQ result file list ] ");
                     int cnt = mGlobalSession.Count;
@@ -530,7 +527,7 @@ namespace PESQ_Manager
             }
             catch (Exception se)
             {
-                MessageBox.Show("File Open Error : " + se.Message.ToString());
+                MessageBox.Show("File Open Error : " + se.Message);
             }
         }
 
@@ -748,7 +745,7 @@ namespace PESQ_Manager
             }
             catch (Exception se)
             {
-                MessageBox.Show("File Open Error : " + se.Message.ToString());
+                MessageBox.Show("File Open Error : " + se.Message);
             }
         }
         private bool ExistFile(string path)
